@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The jobs, driven through the start's own scenes and the stand-in's frame loop. One class: the engine is static.
+// What the game does, driven through the start's own scenes and the stand-in's frame loop. One class: the engine is static.
 public class GameTests
 {
     private static void InSampleScene()
